@@ -74,7 +74,7 @@ namespace qsharp
                     H__.Apply(qubit);
                     // Measuring right after H gives Zero or One with equal odds, and the result is
                     // printed through its string form.
-                    Message__.Apply(string.Format("{0}", M__.Apply(qubit)));
+                    Message__.Apply($"{M__.Apply(qubit)}");
                     // The dump runs after measurement, so it shows the collapsed basis state, not
                     // the superposition.
                     Microsoft__Quantum__Diagnostics__DumpMachine.Apply(QVoid.Instance);
@@ -171,7 +171,7 @@ namespace qsharp
                     }
                     // The count is only printed after the loop, so a failure partway through
                     // prints nothing.
-                    Message__.Apply(string.Format("{0} 1s out of {1} bits", oneCount, bitCount));
+                    Message__.Apply($"{oneCount} 1s out of {bitCount} bits");
                 }
                 catch
                 {
