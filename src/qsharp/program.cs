@@ -334,7 +334,6 @@ namespace qsharp
         /// </summary>
         public override Func<Qubit, QVoid> __Body__ => (__in__) =>
         {
-            Qubit x = __in__;
             return QVoid.Instance;
         };
 
