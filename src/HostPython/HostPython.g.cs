@@ -41,12 +41,12 @@ namespace HostPython
 
         public override Func<QVoid, System.Int64> __Body__ => (__in__) =>
         {
-            var __qsif_4__ = Allocate__.Apply();
+            var qubit = Allocate__.Apply();
             var releaseQubit = true;
             try
             {
-                H__.Apply(__qsif_4__);
-                return (Microsoft__Quantum__Measurement__MResetZ.Apply(__qsif_4__)==Result.Zero)?(0L):(1L);
+                H__.Apply(qubit);
+                return (Microsoft__Quantum__Measurement__MResetZ.Apply(qubit)==Result.Zero)?(0L):(1L);
             }
             catch
             {
@@ -57,7 +57,7 @@ namespace HostPython
             {
                 if (releaseQubit)
                 {
-                    Release__.Apply(__qsif_4__);
+                    Release__.Apply(qubit);
                 }
             }
         }

@@ -129,11 +129,11 @@ namespace qsharp
         public override Func<(Qubit,Qubit), QVoid> __Body__ => (__in__) =>
         {
             var (msg,there) = __in__;
-            var __qsif_2__ = Allocate__.Apply(1L);
+            var register = Allocate__.Apply(1L);
             var releaseQubits = true;
             try
             {
-                var source = __qsif_2__[0L];
+                var source = register[0L];
                 H__.Apply(source);
                 CNOT__.Apply((source, there));
                 CNOT__.Apply((msg, source));
@@ -158,7 +158,7 @@ namespace qsharp
             {
                 if (releaseQubits)
                 {
-                    Release__.Apply(__qsif_2__);
+                    Release__.Apply(register);
                 }
             }
 
@@ -256,12 +256,12 @@ namespace qsharp
         {
             var message = __in__;
             var output = false;
-            var __qsif_3__ = Allocate__.Apply(2L);
+            var register = Allocate__.Apply(2L);
             var releaseQubits = true;
             try
             {
-                var source = __qsif_3__[0L];
-                var there = __qsif_3__[1L];
+                var source = register[0L];
+                var there = register[1L];
                 if (message)
                 {
                     X__.Apply(source);
@@ -271,7 +271,7 @@ namespace qsharp
                 {
                     output = true;
                 }
-                ResetAll__.Apply(__qsif_3__);
+                ResetAll__.Apply(register);
             }
             catch
             {
@@ -282,7 +282,7 @@ namespace qsharp
             {
                 if (releaseQubits)
                 {
-                    Release__.Apply(__qsif_3__);
+                    Release__.Apply(register);
                 }
             }
 
